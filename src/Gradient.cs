@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+
+using UnityEngine;
+using UnityEngine.UI;
+
+[AddComponentMenu( "UI/Effects/Gradient" )]
+public class Gradient : BaseMeshEffect
+{
+    public Color32 topColor = Color.white;
+    public Color32 bottomColor = Color.black;
+
+    public override void ModifyMesh( VertexHelper helper )
+    {
+        if( !IsActive() || helper.currentVertCount == 0 )
+        {
+            return;
+        }
+
+        List<UIVertex> vertexList = new List<UIVertex>();
+        helper.GetUIVertexStream( vertexList );
+
+        float bottomY = vertexList[0].position.y;
+        float topY = vertexList[0].position.y;
+
+        // Finds the vertical extent of the element; the else-if is enough because the first vertex
+        // seeds both bounds.
+        for( int i = 1; i < vertexList.Count; i++ )
+        {
+            float y = vertexList[i].position.y;
+            if( y > topY )
+            {
+                topY = y;
+            }
+            else if( y < bottomY )
+            {
+                bottomY = y;
+            }
+        }
+
+        float uiElementHeight = topY - bottomY;
+
+        UIVertex uiVertex = new UIVertex();
+
+        for( int i = 0; i < helper.currentVertCount; i++ )
+        {
+            helper.PopulateUIVertex( ref uiVertex, i );
+            // t is 0 at the bottom and 1 at the top, e.g. bottomY 0, topY 100, y 25 gives a
+            // quarter of the way to topColor. A flat element gives a zero height here.
+            uiVertex.color = Color32.Lerp( bottomColor, topColor, ( uiVertex.position.y - bottomY ) / uiElementHeight );
+            helper.SetUIVertex( uiVertex, i );
+        }
+    }
+}
