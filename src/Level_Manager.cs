@@ -1,6 +1,17 @@
 using UnityEngine;
 using UnityEngine.UI;
 
+public enum Target_Type
+{
+    Coin,
+    Distance,
+    Distance_Coin,
+    Distance_Time,
+    Distance_Time_Coin,
+    Time,
+    Time_Coin
+}
+
 public class Level_Manager : MonoBehaviour
 {
     public Target_Type target;

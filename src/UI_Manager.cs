@@ -108,7 +108,7 @@ public class UI_Manager : MonoBehaviour
     void Start()
     {
 
-        if (PlayerPrefs.GetInt("RemoveAds", 0) == 1)
+        if (PlayerPrefs.GetInt("Removeads", 0) == 1)
         {
             instance.removeAdIcon.SetActive(false);
         }

@@ -1,5 +1,16 @@
 using UnityEngine;
 
+public enum SoundType
+{
+    none,
+    menSound,
+    womenSound,
+    ironTouchSound,
+    carBreakSound,
+    powerUp,
+    coin
+}
+
 public class destroySelf : MonoBehaviour {
 
     public SoundType soundType;
