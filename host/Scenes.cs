@@ -247,9 +247,14 @@ public static class Scenes
 
         gm.cloneParent = Obj("clones");
         gm.lastBuildingTransform = Obj("lastBuilding", x: -2, y: -5.5f);
-        gm.easy_buildings = new[] { Building("easy_building", prefabs, 0) };
-        gm.medium_buildings = new[] { Building("medium_building", prefabs, 0) };
-        gm.hard_buildings = new[] { Building("hard_building", prefabs, 0) };
+        GameObject Spawned(GameObject prefab)
+        {
+            prefab.AddComponent<destroySelf>();
+            return prefab;
+        }
+        gm.easy_buildings = new[] { Spawned(Building("easy_building", prefabs, 0)) };
+        gm.medium_buildings = new[] { Spawned(Building("medium_building", prefabs, 0)) };
+        gm.hard_buildings = new[] { Spawned(Building("hard_building", prefabs, 0)) };
 
         GameObject Pickup(string name, Transform parent, string tag, SoundType soundType)
         {
@@ -263,7 +268,7 @@ public static class Scenes
         gm.coins = new GameObject[2];
         for (int c = 0; c < gm.coins.Length; c++)
         {
-            gm.coins[c] = Obj("coins_" + (c + 1), prefabs);
+            gm.coins[c] = Spawned(Obj("coins_" + (c + 1), prefabs));
             for (int k = 0; k <= c + 1; k++) Pickup("coin", gm.coins[c].transform, "coin", SoundType.coin).transform.localPosition = new Vector3(k, c * 0.5f * k, 0);
         }
 
@@ -271,8 +276,7 @@ public static class Scenes
         {
             GameObject e = Obj(name, prefabs);
             e.AddComponent<ParticleSystem>();
-            e.AddComponent<destroySelf>();
-            return e;
+            return Spawned(e);
         }
         power.coin_collect_effect = Effect("coin_collect_effect");
         power.magnet_collect_effect = Effect("magnet_collect_effect");
@@ -374,7 +378,7 @@ public static class Scenes
             button.gameObject.AddComponent<Image>();
             var (goal, distance, time, coins) = Levels[i];
             With<Level_Manager>(button.gameObject, l => { l.target = goal; l.distance_target = distance; l.time_target = time; l.coin_target = coins; });
-            Obj("lock", button.transform).AddComponent<Image>().sprite = new Sprite("lock");
+            Obj("lock", button.transform, active: level > 1).AddComponent<Image>().sprite = new Sprite("lock");
             ui.levels[i] = button.gameObject;
         }
         Btn("TutorialBtn", content.GetChild(0), () => ui.levelsBtnClicked_level(0));
@@ -423,6 +427,7 @@ public static class Scenes
         power.slider_rocket = Bar("rocket", play, false);
         power.slider_force = Bar("force", play, false);
         Btn("pause", play, ui.pauseBtnClicked_gamePlay);
+        ui.tapOnBuildingTxt = Txt("tapOnBuilding", play, "TAP ON A BUILDING", false).gameObject;
 
         Transform pause = Panel("pause");
         ui.pause_panel = pause.gameObject;
@@ -492,8 +497,7 @@ public static class Scenes
         Txt("tapToContinue", countdown, "TAP TO CONTINUE");
         With<Animator>(countdown.gameObject, a => { a.events.Add((0f, "check_is")); a.events.Add((3f, "after_3_2_1_Go")); });
 
-        ui.tapOnBuildingTxt = Txt("tapOnBuilding", canvas, "TAP ON A BUILDING", false).gameObject;
-        ui.tutorial_extra = Txt("tutorialHint", canvas, "TAP ON THE BUILDING TO THROW THE ROPE", false).gameObject;
+                ui.tutorial_extra = Txt("tutorialHint", canvas, "TAP ON THE BUILDING TO THROW THE ROPE", false).gameObject;
         ui.infoTxt = Txt("bannerInfo", canvas);
     }
 }

@@ -376,10 +376,9 @@ public class GameManager : MonoBehaviour
             // assignment below would then throw.
             if (difficultyTypeIndex == 0)
             {
-                // Random.Range with int arguments excludes the upper bound, so Length - 1 means
-                // the last prefab in the array is never picked; an array of length 1 still returns
-                // index 0.
-                building = Instantiate(easy_buildings[UnityEngine.Random.Range(0, easy_buildings.Length - 1)]) as GameObject;
+                // Random.Range with int arguments excludes the upper bound, so any prefab in the
+                // array may be picked.
+                building = Instantiate(easy_buildings[UnityEngine.Random.Range(0, easy_buildings.Length)]) as GameObject;
 
                 // The gap to the next building is drawn after this building is placed, so it sets
                 // the spacing for the next spawn and the trigger distance in setNextBuilding; for
@@ -388,13 +387,13 @@ public class GameManager : MonoBehaviour
             }
             else if (difficultyTypeIndex == 1)
             {
-                building = Instantiate(medium_buildings[UnityEngine.Random.Range(0, medium_buildings.Length - 1)]) as GameObject;
+                building = Instantiate(medium_buildings[UnityEngine.Random.Range(0, medium_buildings.Length)]) as GameObject;
 
                 addingValue = UnityEngine.Random.Range(9, 13);
             }
             else if (difficultyTypeIndex == 2)
             {
-                building = Instantiate(hard_buildings[UnityEngine.Random.Range(0, hard_buildings.Length - 1)]) as GameObject;
+                building = Instantiate(hard_buildings[UnityEngine.Random.Range(0, hard_buildings.Length)]) as GameObject;
 
                 addingValue = UnityEngine.Random.Range(7, 15);
             }
@@ -407,7 +406,7 @@ public class GameManager : MonoBehaviour
 
             if (powerUpNextBuilding <= 0)
             {
-                powerUp = Instantiate(powerUps[UnityEngine.Random.Range(0, powerUps.Length - 1)]) as GameObject;
+                powerUp = Instantiate(powerUps[UnityEngine.Random.Range(0, powerUps.Length)]) as GameObject;
 
                 powerUp.transform.position = new Vector3(lastBuildingTransform.transform.position.x + addingValue, UnityEngine.Random.Range(-5, 5), 0.0f);
                 powerUp.transform.parent = cloneParent.transform;
@@ -418,7 +417,7 @@ public class GameManager : MonoBehaviour
 
             if (coinNextBuilding <= 0)
             {
-                coin = Instantiate(coins[UnityEngine.Random.Range(0, coins.Length - 1)]) as GameObject;
+                coin = Instantiate(coins[UnityEngine.Random.Range(0, coins.Length)]) as GameObject;
 
                 coin.transform.position = new Vector3(lastBuildingTransform.transform.position.x + addingValue, UnityEngine.Random.Range(-4, 2), 0.0f);
                 coin.transform.parent = cloneParent.transform;

@@ -58,23 +58,22 @@ public class background_trigger : MonoBehaviour {
                 if(!isRoadItemTrigger)
                 {
                     GameObject go = null;
-                    // Random.Range with int bounds excludes the upper bound, so the last entry of
-                    // roadItems is never picked, and an array of one element always yields index
-                    // 0.
-                    go = Instantiate(roadItems[Random.Range(0, roadItems.Length - 1)]);
+                    // Random.Range with int bounds excludes the upper bound, so any entry of
+                    // roadItems may be picked.
+                    go = Instantiate(roadItems[Random.Range(0, roadItems.Length)]);
                     // Subtracting a negative range pushes this item ahead of the new position:
                     // Random.Range(-18, -13) gives -18..-14, so the offset is +14..+18 units.
                     go.transform.position = new Vector3(transform.position.x + addNextPositionX - Random.Range(-18 , -13), -3, 0);
                     go.transform.parent = cloneParent.transform;
-                    go = Instantiate(roadItems[Random.Range(0, roadItems.Length - 1)]);
+                    go = Instantiate(roadItems[Random.Range(0, roadItems.Length)]);
                     go.transform.position = new Vector3(transform.position.x + addNextPositionX - Random.Range(-10, -5), -3, 0);
                     go.transform.parent = cloneParent.transform;
-                    go = Instantiate(roadItems[Random.Range(0, roadItems.Length - 1)]);
+                    go = Instantiate(roadItems[Random.Range(0, roadItems.Length)]);
                     go.transform.position = new Vector3(transform.position.x + addNextPositionX - Random.Range(0, 5), -3, 0);
                     go.transform.parent = cloneParent.transform;
                     // Random.Range(10, 13) yields 10..12, so this fourth item lands 10..12 units
                     // behind the new position.
-                    go = Instantiate(roadItems[Random.Range(0, roadItems.Length - 1)]);
+                    go = Instantiate(roadItems[Random.Range(0, roadItems.Length)]);
                     go.transform.position = new Vector3(transform.position.x + addNextPositionX - Random.Range(10, 13), -3, 0);
                     go.transform.parent = cloneParent.transform;
                     isRoadItemTrigger = true;
