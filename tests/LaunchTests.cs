@@ -3,17 +3,32 @@ using Xunit;
 public class LaunchTests : Play
 {
     [Fact]
-    public void LaunchShowsTheMenuWithItsBannerAndRestoresSavedSettings()
+    public void LaunchGoesFromTheSplashToTheMenuWithItsBannerAndRestoresWhatWasSaved()
     {
-        string first = Do("show");
-        Assert.Contains("[mainMenu]", first);
-        Assert.Contains("[bannerInfo] \"smart banner Top\"", first);
-        Assert.Contains("player: player_1 body", first);
+        Open();
+        Assert.Contains("splash screen", Do("show"));
+        Assert.Contains("[mainMenu]", Do("wait 2.1", "show"));
 
-        Do("click sound", "click play", "click next", "click easy");
+        string menu = Launch("isSound=0", "difficultyTypeIndex=2", "coins=42", "unlock_level=3", "player=1", "player1=1", "isTutorial=1");
+        Assert.Contains("ad: smart banner Top", menu);
+        string shown = Do("click characters", "show");
+        Assert.Contains("icon: image sound_off", shown);
+        Assert.Contains("coins: \"42\"", shown);
+        Assert.Contains("player: player_2 body", shown);
+        Assert.Equal(2, GameManager.difficultyTypeIndex);
+        Assert.Equal(3, GameManager.unlock_level);
+    }
+
+    [Fact]
+    public void SoundButtonSwitchesTheIconAndMuteAndIsSavedForTheNextLaunch()
+    {
         Launch();
-        string second = Do("show");
-        Assert.Contains("icon: image sound_off", second);
-        Assert.Contains("player: player_2 body", second);
+        Assert.Contains("sound: button 1", Do("click share"));
+        Assert.DoesNotContain("sound:", Do("click sound", "click share"));
+        Launch();
+        Assert.Contains("icon: image sound_off", Do("show"));
+        Assert.Contains("sound: button 1", Do("click sound"));
+        Assert.Contains("icon: image sound_on", Do("show"));
+        Assert.Equal(1, Saved("isSound"));
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -12,18 +13,23 @@ public abstract class Play : IDisposable
     readonly string prefs = Path.GetTempFileName();
     protected Host host;
 
-    protected Play()
+    /// <summary>Starts the program on the saved settings, with these "key=value" lines added, past the splash.</summary>
+    protected string Launch(params string[] saved)
     {
-        UnityEngine.Random.InitState(7);
-        Launch();
+        Open(saved);
+        return Do("wait 2.1");
     }
 
-    /// <summary>Starts the program again on the same saved settings, past the splash.</summary>
-    protected void Launch()
+    protected void Open(params string[] saved)
     {
+        File.AppendAllLines(prefs, saved);
+        UnityEngine.Random.InitState(7);
         host = new Host(prefs, output);
-        host.Do("wait 2.1");
     }
+
+    /// <summary>A level from the menu through loading, tap to play, the countdown and the intro.</summary>
+    protected string StartLevel(int level) =>
+        Do("click play", "click select", "click " + level, "wait 2.1", "click tapToPlay", "wait 4");
 
     /// <summary>Runs the commands and returns what they printed.</summary>
     protected string Do(params string[] commands)
@@ -34,6 +40,10 @@ public abstract class Play : IDisposable
         Assert.DoesNotContain("exception:", printed);
         return printed;
     }
+
+    protected static int Saved(string key) => PlayerPrefs.GetInt(key);
+    protected static GameObject Player => GameManager.instance.getPlayerBody();
+    protected static int Count(string text, string part) => text.Split('\n').Count(l => l.Contains(part));
 
     public void Dispose()
     {
