@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
-    public enum AdPosition { Top, Bottom, TopLeft, TopRight, BottomLeft, BottomRight, Center }
+    public enum AdPosition { Top, TopLeft, TopRight, BottomRight }
 
     public sealed class AdSize
     {
@@ -66,11 +66,7 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    public class Reward : EventArgs
-    {
-        public string Type;
-        public double Amount;
-    }
+    public class Reward : EventArgs { }
 
     public sealed class RewardBasedVideoAd
     {
@@ -93,7 +89,7 @@ namespace GoogleMobileAds.Api
             if (!loaded) return;
             loaded = false;
             Engine.Say("ad: rewarded video");
-            OnAdRewarded?.Invoke(this, new Reward { Type = "revive", Amount = 1 });
+            OnAdRewarded?.Invoke(this, new Reward());
         }
     }
 }

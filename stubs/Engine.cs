@@ -140,7 +140,7 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) => this.seconds = seconds;
     }
 
-    public enum Space { World, Self }
+    public enum Space { World }
 
     public sealed class Transform : Component
     {

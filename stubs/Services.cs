@@ -18,7 +18,7 @@ namespace UnityEngine
         public static float time;
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began }
 
     public struct Touch
     {
@@ -134,8 +134,7 @@ namespace UnityEngine
 
     public enum RigidbodyType2D { Dynamic, Kinematic, Static }
 
-    [Flags]
-    public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezeRotation = 4, FreezeAll = 7 }
+    public enum RigidbodyConstraints2D { None = 0, FreezeAll = 7 }
 
     /// <summary>Its settings only: there is no physics simulation.</summary>
     public sealed class Rigidbody2D : Component
@@ -153,7 +152,6 @@ namespace UnityEngine
     public sealed class HingeJoint2D : Behaviour
     {
         public Rigidbody2D connectedBody;
-        public Vector2 anchor, connectedAnchor;
         public JointAngleLimits2D limits;
         public bool useLimits;
     }
@@ -193,7 +191,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
     }
 
     public static class Physics
@@ -211,7 +208,7 @@ namespace UnityEngine
                 if (inside && front >= ray.origin.z && front - ray.origin.z < nearest)
                 {
                     nearest = front - ray.origin.z;
-                    hit = new RaycastHit { collider = box, point = new Vector3(ray.origin.x, ray.origin.y, front) };
+                    hit = new RaycastHit { collider = box };
                 }
             }
             return hit.collider != null;
