@@ -65,7 +65,7 @@ public sealed class Host
             "touch" when words.Length == 3 => Touch(words[1], words[2]),
             "home" when words.Length == 1 => Home(),
             "show" when words.Length == 1 => Show(),
-            "quit" when words.Length == 1 => Step(() => Engine.quit = true),
+            "quit" when words.Length == 1 => Step(Application.Quit),
             "click" or "tap" or "back" or "wait" or "move" or "touch" or "home" or "show" or "quit" => "usage: click NAME | tap X Y | back | wait S | move NAME X Y | touch NAME OTHER | home | show | quit",
             _ => "unknown command: " + words[0],
         };

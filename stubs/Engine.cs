@@ -415,8 +415,18 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                Say($"exception: {e.InnerException.GetType().Name} in {type.Name}.{method}: {e.InnerException.Message}");
+                Report(e.InnerException, type.Name + "." + method);
             }
+        }
+
+        static string lastReport;
+
+        /// <summary>An exception that a script throws is one line of output, as Unity logs it; the same one again each frame is not repeated.</summary>
+        internal static void Report(Exception e, string where)
+        {
+            string line = $"exception: {e.GetType().Name} in {where}: {e.Message}";
+            if (line != lastReport) Say(line);
+            lastReport = line;
         }
 
         /// <summary>Sends a message to every script on the object, as Unity's SendMessage.</summary>
@@ -435,7 +445,7 @@ namespace UnityEngine
             }
             catch (Exception e)
             {
-                Say($"exception: {e.GetType().Name} in {c.owner.GetType().Name} coroutine: {e.Message}");
+                Report(e, c.owner.GetType().Name + " coroutine");
                 more = false;
             }
             if (!more)

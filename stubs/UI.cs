@@ -14,7 +14,17 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
-            foreach (UnityAction call in listeners.ToList()) call();
+            foreach (UnityAction call in listeners.ToList())
+            {
+                try
+                {
+                    call();
+                }
+                catch (System.Exception e)
+                {
+                    Engine.Report(e, call.Method.Name);
+                }
+            }
         }
     }
 }

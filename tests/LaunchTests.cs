@@ -31,4 +31,18 @@ public class LaunchTests : Play
         Assert.Contains("icon: image sound_on", Do("show"));
         Assert.Equal(1, Saved("isSound"));
     }
+
+    [Fact]
+    public void AnUnknownOrImpossibleCommandSaysWhyAndChangesNothing()
+    {
+        Launch();
+        string before = Do("show");
+        Assert.Equal("unknown command: jump", Do("jump").Trim());
+        Assert.Equal("no button start", Do("click start").Trim());
+        Assert.Equal("resume is not on the screen", Do("click resume").Trim());
+        Assert.Equal("no ghost on the screen", Do("move ghost 1 2").Trim());
+        Assert.Equal("emptyCollider has no collider to meet with", Do("touch emptyCollider body").Trim());
+        Assert.StartsWith("usage:", Do("tap 10"));
+        Assert.Equal(before, Do("show"));
+    }
 }
