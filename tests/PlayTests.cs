@@ -58,6 +58,8 @@ public class PlayTests : Play
         Assert.All(buildings.Zip(buildings.Skip(1), (a, b) => b - a), gap => Assert.InRange(gap, 7, 14));
         Assert.Contains(Spawned(), t => t.name.StartsWith("coins_"));
         Assert.Contains("camera: at (25, 3, -10)", Do("show"));
+        Do("touch body collider_trigger");
+        Assert.Equal(70, GameObject.Find("background_1").transform.position.x);
 
         Do("move body 80 3", "wait 0.1");
         Assert.All(Spawned(), t => Assert.True(t.position.x + 30 >= 80));
