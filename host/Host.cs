@@ -88,16 +88,11 @@ public sealed class Host
         return null;
     }
 
-    static IEnumerable<GameObject> All()
-    {
-        var stack = new Stack<Transform>(Engine.Roots.Select(r => r.transform).Reverse());
-        while (stack.Count > 0)
-        {
-            Transform t = stack.Pop();
-            yield return t.gameObject;
-            foreach (Transform child in Engine.Children(t).Reverse()) stack.Push(child);
-        }
-    }
+    static IEnumerable<GameObject> All() => Engine.Roots.ToList().SelectMany(r => Subtree(r.transform));
+
+    /// <summary>The object and all below it, depth first.</summary>
+    static IEnumerable<GameObject> Subtree(Transform t) =>
+        new[] { t.gameObject }.Concat(Engine.Children(t).SelectMany(Subtree));
 
     static IEnumerable<GameObject> Active() => All().Where(g => g.activeInHierarchy);
 
@@ -163,7 +158,7 @@ public sealed class Host
         foreach (Transform panel in Engine.Children(canvas.transform).Where(p => p.gameObject.activeSelf))
         {
             output.WriteLine("[" + panel.name + "]" + Describe(panel.gameObject));
-            foreach (GameObject g in Below(panel).Where(g => g.activeInHierarchy))
+            foreach (GameObject g in Subtree(panel).Skip(1).Where(g => g.activeInHierarchy))
             {
                 string line = Describe(g);
                 if (line.Length > 0) output.WriteLine("  " + g.name + ":" + line);
@@ -192,9 +187,6 @@ public sealed class Host
             output.WriteLine("particles: " + particles.name + (particles.isPlaying ? " on" : " off"));
         return null;
     }
-
-    static IEnumerable<GameObject> Below(Transform t) =>
-        Engine.Children(t).SelectMany(c => new[] { c.gameObject }.Concat(Below(c)));
 
     static string Describe(GameObject g)
     {
