@@ -86,13 +86,15 @@ public class RuntimeRope : MonoBehaviour
         chainObject.SetActive(false);
     }
 
+    // As GameManager.umbrella_disable frees the left shoulder, the arm that held the rope is left
+    // free to hang.
     public void setRightShoulderLimits()
     {
         HingeJoint2D shoulder = rightShoulder.GetComponent<HingeJoint2D>();
         var limit = shoulder.limits;
-        limit.min = -170;
-        limit.max = -170;
+        limit.min = 160;
+        limit.max = 40;
         shoulder.limits = limit;
-        shoulder.useLimits = true;
+        shoulder.useLimits = false;
     }
 }

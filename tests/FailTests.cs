@@ -17,7 +17,7 @@ public class FailTests : Play
     {
         FallOnTheRoad("isTutorial=1", "coins=15");
         Assert.False(RuntimeRope.instance.isChainObjectActive());
-        Assert.Equal(-170, GameManager.instance.newplayers[0].transform.Find("right_shoulder").GetComponent<HingeJoint2D>().limits.min);
+        Assert.Equal(160, GameManager.instance.newplayers[0].transform.Find("right_shoulder").GetComponent<HingeJoint2D>().limits.min);
         string offer = Do("wait 1.6", "show");
         Assert.Contains("coins: \"Available Coins : 15\"", offer);
         Assert.Contains("video: \"Video Available\"", offer);
