@@ -94,8 +94,6 @@ public sealed class Host
     static IEnumerable<GameObject> Subtree(Transform t) =>
         new[] { t.gameObject }.Concat(Engine.Children(t).SelectMany(Subtree));
 
-    static IEnumerable<GameObject> Active() => All().Where(g => g.activeInHierarchy);
-
     static string Click(string name)
     {
         List<Button> buttons = All().Where(g => g.name == name).Select(g => g.GetComponent<Button>()).Where(b => b != null).ToList();
@@ -108,7 +106,7 @@ public sealed class Host
 
     /// <summary>The active object of that name nearest to the given point.</summary>
     static GameObject Named(string name, Vector3 near) =>
-        Active().Where(g => g.name == name).OrderBy(g => Vector2.Distance(g.transform.position, near)).FirstOrDefault();
+        Engine.ActiveObjects().Where(g => g.name == name).OrderBy(g => Vector2.Distance(g.transform.position, near)).FirstOrDefault();
 
     static string Move(string name, float x, float y)
     {
@@ -142,7 +140,7 @@ public sealed class Host
     static string Home()
     {
         foreach (bool paused in new[] { true, false })
-            foreach (GameObject g in Active().ToList())
+            foreach (GameObject g in Engine.ActiveObjects().ToList())
                 Engine.SendToObject(g, "OnApplicationPause", paused);
         return null;
     }
@@ -174,16 +172,16 @@ public sealed class Host
         output.WriteLine(links.Count == 0 ? "rope: none" : "rope: " + links.Count + " links from " + links[0].position + " to " + links[links.Count - 1].position);
         Camera camera = GameManager.instance.lastcamera;
         output.WriteLine("camera: at " + camera.transform.position);
-        foreach (BoxCollider box in Active().Select(g => g.GetComponent<BoxCollider>()).Where(b => b != null && b.enabled))
+        foreach (BoxCollider box in Engine.ActiveObjects().Select(g => g.GetComponent<BoxCollider>()).Where(b => b != null && b.enabled))
         {
             Vector3 c = box.transform.position + box.center;
             Vector3 low = camera.WorldToScreenPoint(c - box.size / 2), high = camera.WorldToScreenPoint(c + box.size / 2);
             if (high.x >= 0 && low.x <= Screen.width && high.y >= 0 && low.y <= Screen.height)
                 output.WriteLine(FormattableString.Invariant($"tappable: {box.name} x {Math.Max(0, low.x):0}..{Math.Min(Screen.width, high.x):0} y {Math.Max(0, low.y):0}..{Math.Min(Screen.height, high.y):0}"));
         }
-        foreach (GameObject spawned in Active().Where(g => g.name.EndsWith("(Clone)") && g.transform.parent?.name != "chain"))
+        foreach (GameObject spawned in Engine.ActiveObjects().Where(g => g.name.EndsWith("(Clone)") && g.transform.parent?.name != "chain"))
             output.WriteLine("spawned: " + spawned.name + " at " + spawned.transform.position);
-        foreach (ParticleSystem particles in Active().Select(g => g.GetComponent<ParticleSystem>()).Where(p => p != null && !p.name.Contains("(Clone)")))
+        foreach (ParticleSystem particles in Engine.ActiveObjects().Select(g => g.GetComponent<ParticleSystem>()).Where(p => p != null && !p.name.Contains("(Clone)")))
             output.WriteLine("particles: " + particles.name + (particles.isPlaying ? " on" : " off"));
         return null;
     }

@@ -314,6 +314,7 @@ namespace UnityEngine
             if (g.transform.parent is null) roots.Remove(g);
             else g.transform.parent.children.Remove(g.transform);
             MarkDestroyed(g);
+            invokes.RemoveAll(i => i.target.gameObject == null);
         }
 
         static void MarkDestroyed(GameObject g)
@@ -321,12 +322,11 @@ namespace UnityEngine
             g.destroyed = true;
             kept.Remove(g);
             foreach (Component c in g.components) c.destroyed = true;
-            invokes.RemoveAll(i => i.target.gameObject == null);
             foreach (Transform child in g.transform.children) MarkDestroyed(child.gameObject);
         }
 
         /// <summary>Active objects, depth first in scene order.</summary>
-        internal static IEnumerable<GameObject> ActiveObjects()
+        public static IEnumerable<GameObject> ActiveObjects()
         {
             var stack = new Stack<GameObject>(roots.Where(r => r.isActive).Reverse());
             while (stack.Count > 0)
