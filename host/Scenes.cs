@@ -381,6 +381,7 @@ public static class Scenes
             Obj("lock", button.transform, active: level > 1).AddComponent<Image>().sprite = new Sprite("lock");
             ui.levels[i] = button.gameObject;
         }
+        gm.targetType = ui.levels[0].GetComponent<Level_Manager>();
         Btn("TutorialBtn", content.GetChild(0), () => ui.levelsBtnClicked_level(0));
         Btn("playLevel", levelPanel, ui.playBtnClicked_level);
         Btn("difficulty", levelPanel, ui.mode_show);
@@ -497,7 +498,7 @@ public static class Scenes
         Txt("tapToContinue", countdown, "TAP TO CONTINUE");
         With<Animator>(countdown.gameObject, a => { a.events.Add((0f, "check_is")); a.events.Add((3f, "after_3_2_1_Go")); });
 
-                ui.tutorial_extra = Txt("tutorialHint", canvas, "TAP ON THE BUILDING TO THROW THE ROPE", false).gameObject;
+        ui.tutorial_extra = Txt("tutorialHint", canvas, "TAP ON THE BUILDING TO THROW THE ROPE", false).gameObject;
         ui.infoTxt = Txt("bannerInfo", canvas);
     }
 }

@@ -58,6 +58,14 @@ public class MenuTests : Play
     }
 
     [Fact]
+    public void PlayLevelStartsTheSceneLevelWithoutAChosenOne()
+    {
+        Launch("isTutorial=1");
+        Assert.Contains("sound: rope_create", Do("click play", "click select", "click playLevel", "wait 2.1", "click tapToPlay", "wait 4", "tap 1000 300"));
+        Assert.Contains("spawned: easy_building", Do("move body 20 3", "show"));
+    }
+
+    [Fact]
     public void TheTutorialWalksItsStepsInOrderThenIsSavedAndItsButtonGoes()
     {
         Launch();
