@@ -326,18 +326,7 @@ namespace UnityEngine
         }
 
         /// <summary>Active objects, depth first in scene order.</summary>
-        public static IEnumerable<GameObject> ActiveObjects()
-        {
-            var stack = new Stack<GameObject>(roots.Where(r => r.isActive).Reverse());
-            while (stack.Count > 0)
-            {
-                GameObject g = stack.Pop();
-                yield return g;
-                for (int i = g.transform.children.Count - 1; i >= 0; i--)
-                    if (g.transform.children[i].gameObject.isActive)
-                        stack.Push(g.transform.children[i].gameObject);
-            }
-        }
+        public static IEnumerable<GameObject> ActiveObjects() => roots.Where(r => r.isActive).ToList().SelectMany(Subtree);
 
         static List<Behaviour> Live() => ActiveObjects().SelectMany(g => g.components).OfType<Behaviour>().ToList();
 
