@@ -88,9 +88,6 @@ public static class Scenes
 
     static void Game()
     {
-        UI_Manager ui = null;
-        GameManager gm = null;
-
         GameObject soundObject = Obj("Sound_Manager");
         soundObject.AddComponent<AudioSource>();
         soundObject.AddComponent<AudioListener>();
@@ -99,7 +96,7 @@ public static class Scenes
         sound.soundOnSprite = new Sprite("sound_on");
         sound.soundOffSprite = new Sprite("sound_off");
         Prefrences prefs = Obj("Prefrences").AddComponent<Prefrences>();
-        gm = Obj("GameManager").AddComponent<GameManager>();
+        GameManager gm = Obj("GameManager").AddComponent<GameManager>();
 
         GameObject cameraObject = Obj("Main Camera", z: -10);
         Camera camera = cameraObject.AddComponent<Camera>();
@@ -109,7 +106,7 @@ public static class Scenes
         GameObject empty = Obj("emptyCollider", cameraObject.transform, z: 30);
         gm.backgroundColliderTutorial = Box(empty, 100, 100);
 
-        ui = Obj("UI_Manager").AddComponent<UI_Manager>();
+        UI_Manager ui = Obj("UI_Manager").AddComponent<UI_Manager>();
         Power power = Obj("Power").AddComponent<Power>();
         RuntimeRope rope = Obj("RuntimeRope").AddComponent<RuntimeRope>();
         Obj("_ads_manager").AddComponent<_ads_manager>();
