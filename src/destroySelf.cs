@@ -24,8 +24,9 @@ public class destroySelf : MonoBehaviour {
 
     void Update()
     {
-        // Obstacles despawn once the player body is more than 30 units to their right.
-        if(GameManager.instance.getPlayerBody().transform.position.x > transform.position.x + 30f)
+        // Obstacles despawn once the player body is more than 30 units to their right, and not
+        // before a sound cooldown invoked on them has ended.
+        if(GameManager.instance.getPlayerBody().transform.position.x > transform.position.x + 30f && !IsInvoking())
         {
             Destroy(gameObject);
         }
@@ -64,8 +65,8 @@ public class destroySelf : MonoBehaviour {
                     {
                         isPlayingMenSound = true;
                         Sound_Manager.instance.play_men_sound();
-                        // Invoke runs on this object, so if it is destroyed first the callback
-                        // never runs and the flag stays set.
+                        // Invoke runs on this object, so Update keeps the object until the
+                        // callback has run.
                         Invoke("menSoundDone", Sound_Manager.instance.getMenSoundLength() + 2f);
                         Instantiate(Power.instance.char_person_collide_effect , coll.gameObject.transform.position , coll.gameObject.transform.rotation);
                     }

@@ -114,6 +114,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
+        public bool IsInvoking() => Engine.invokes.Any(i => i.target == this);
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {

@@ -80,5 +80,18 @@ public class RunTests : Play
         Assert.Equal(1, Count(hits, "sound: "));
         Assert.Contains("_collide_effect(Clone)", Do("show"));
         Assert.Equal(1, Count(Do("wait 3.5", "touch body " + obstacle.name), "sound: "));
+
+        // Left behind during its cooldown, the obstacle still ends it: the next of its kind sounds.
+        SoundType kind = obstacle.soundType;
+        Do("move body " + (obstacle.transform.position.x + 31) + " 3", "wait 3.5");
+        Assert.True(obstacle == null);
+        destroySelf next = null;
+        for (int i = 0; next == null; i++)
+        {
+            Do("touch body road_" + (i % 2 + 1));
+            next = Engine.Children(GameManager.instance.cloneParent.transform).Select(t => t.GetComponent<destroySelf>())
+                .FirstOrDefault(d => d != null && d.soundType == kind && d.transform.position.x > Player.transform.position.x - 30);
+        }
+        Assert.Equal(1, Count(Do("touch body " + next.name), "sound: "));
     }
 }
