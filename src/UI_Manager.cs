@@ -83,10 +83,11 @@ public class UI_Manager : MonoBehaviour
     }
     /// <summary>
     /// Reads the Android versionCode through JNI. It works only on an Android player, and Start
-    /// calls it on every launch.
+    /// calls it on every launch; elsewhere the version code is 0.
     /// </summary>
     static int GetVersionCode()
     {
+#if UNITY_ANDROID && !UNITY_EDITOR
         AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 
         AndroidJavaObject obj_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
@@ -100,6 +101,9 @@ public class UI_Manager : MonoBehaviour
         int versionCode = obj_PackageInfo.Get<int>("versionCode");
 
         return versionCode;
+#else
+        return 0;
+#endif
     }
 
     string analyticsAddVersionCode = string.Empty;
