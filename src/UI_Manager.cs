@@ -855,8 +855,8 @@ public class UI_Manager : MonoBehaviour
     }
 
     /// <summary>
-    /// Loads the next level straight from the complete panel. current_level + 1 indexes
-    /// levels[current_level], so after the last level this reads past the array.
+    /// Loads the next level straight from the complete panel; after the last level, that level
+    /// again.
     /// </summary>
     public void nextBtnClicked_complete_new()
 	{
@@ -878,8 +878,9 @@ public class UI_Manager : MonoBehaviour
 		isFailConsective3Time = 0;
 
 		// The level is advanced before targetType is read, so the target and the analytics below
-		// belong to the new level.
-		GameManager.current_level += 1;
+		// belong to the new level. The last level has none after it.
+		if (GameManager.current_level < levels.Length)
+			GameManager.current_level += 1;
 
 		GameManager.instance.targetType = levels[GameManager.current_level - 1].GetComponent<Level_Manager>();
         Target_Type obj = GameManager.instance.targetType.target;

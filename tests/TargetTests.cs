@@ -2,6 +2,15 @@ using Xunit;
 
 public class TargetTests : Play
 {
+    /// <summary>Moves the player along the road, meeting coins, until the level completes; returns what that printed.</summary>
+    string CollectCoinsUntilComplete()
+    {
+        string run = "";
+        for (int x = 0; x < 1500 && !run.Contains("level_complete"); x += 5)
+            run += Do("move body " + x + " -2", "touch body coin");
+        return run;
+    }
+
     [Fact]
     public void ADistanceTargetMetCompletesTheLevelUnlocksTheNextAndTurnsItsButtonGreen()
     {
@@ -28,9 +37,7 @@ public class TargetTests : Play
         Launch("isTutorial=1", "unlock_level=2");
         StartLevel(2);
         Do("tap 1000 300");
-        string collected = "";
-        for (int x = 0; x < 200 && !collected.Contains("level_complete"); x += 5)
-            collected += Do("move body " + x + " -2", "touch body coin");
+        string collected = CollectCoinsUntilComplete();
         Assert.Contains("sound: coin 0.7", collected);
         Assert.Contains("level_complete_VC_1 {level_index=2}", collected);
         Assert.Contains("coins: \"Coins COLLECTED : 5\"", Do("show"));
@@ -63,5 +70,18 @@ public class TargetTests : Play
         Assert.Contains("analytics: level_start_VC_1 {level_index=2}", next);
         Assert.Contains("target_1: \"GET 5 COINS\"", next);
         Assert.Contains("player: player_1 body at (-7.73, 3.07, -1) Static", next);
+    }
+
+    [Fact]
+    public void NextAfterTheLastLevelPlaysItAgain()
+    {
+        Launch("isTutorial=1", "unlock_level=20");
+        StartLevel(20);
+        Do("tap 1000 300");
+        string run = CollectCoinsUntilComplete();
+        Assert.Contains("level_complete_VC_1 {level_index=20}", run);
+        string next = Do("click nextLevel", "show");
+        Assert.Contains("analytics: level_start_VC_1 {level_index=20}", next);
+        Assert.Contains("target_1: \"COVER 300 METER DISTANCE\"", next);
     }
 }
