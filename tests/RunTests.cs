@@ -16,6 +16,18 @@ public class RunTests : Play
         throw new Xunit.Sdk.XunitException("no " + name + " ahead");
     }
 
+    /// <summary>Lets the player meet the road stretches in turn until a road item of that sort lies on the road.</summary>
+    destroySelf LayRoadUntil(System.Func<destroySelf, bool> wanted)
+    {
+        for (int i = 0; ; i++)
+        {
+            Do("touch body road_" + (i % 2 + 1));
+            destroySelf found = Engine.Children(GameManager.instance.cloneParent.transform).Select(t => t.GetComponent<destroySelf>())
+                .FirstOrDefault(d => d != null && wanted(d));
+            if (found != null) return found;
+        }
+    }
+
     void PlayLevelTwo()
     {
         Launch("isTutorial=1", "unlock_level=2");
@@ -69,13 +81,7 @@ public class RunTests : Play
     public void AnObstacleHitPlaysItsSoundOncePerCooldownWithItsEffect()
     {
         PlayLevelTwo();
-        destroySelf obstacle = null;
-        for (int i = 0; obstacle == null; i++)
-        {
-            Do("touch body road_" + (i % 2 + 1));
-            obstacle = Engine.Children(GameManager.instance.cloneParent.transform).Select(t => t.GetComponent<destroySelf>())
-                .FirstOrDefault(d => d != null && d.soundType != SoundType.none);
-        }
+        destroySelf obstacle = LayRoadUntil(d => d.soundType != SoundType.none);
         string hits = Do("touch body " + obstacle.name, "touch body " + obstacle.name);
         Assert.Equal(1, Count(hits, "sound: "));
         Assert.Contains("_collide_effect(Clone)", Do("show"));
@@ -85,13 +91,7 @@ public class RunTests : Play
         SoundType kind = obstacle.soundType;
         Do("move body " + (obstacle.transform.position.x + 31) + " 3", "wait 3.5");
         Assert.True(obstacle == null);
-        destroySelf next = null;
-        for (int i = 0; next == null; i++)
-        {
-            Do("touch body road_" + (i % 2 + 1));
-            next = Engine.Children(GameManager.instance.cloneParent.transform).Select(t => t.GetComponent<destroySelf>())
-                .FirstOrDefault(d => d != null && d.soundType == kind && d.transform.position.x > Player.transform.position.x - 30);
-        }
+        destroySelf next = LayRoadUntil(d => d.soundType == kind && d.transform.position.x > Player.transform.position.x - 30);
         Assert.Equal(1, Count(Do("touch body " + next.name), "sound: "));
     }
 }
