@@ -378,7 +378,7 @@ public class GameManager : MonoBehaviour
             {
                 // Random.Range with int arguments excludes the upper bound, so any prefab in the
                 // array may be picked.
-                building = Instantiate(easy_buildings[UnityEngine.Random.Range(0, easy_buildings.Length)]) as GameObject;
+                building = Instantiate(easy_buildings[UnityEngine.Random.Range(0, easy_buildings.Length)]);
 
                 // The gap to the next building is drawn after this building is placed, so it sets
                 // the spacing for the next spawn and the trigger distance in setNextBuilding; for
@@ -387,13 +387,13 @@ public class GameManager : MonoBehaviour
             }
             else if (difficultyTypeIndex == 1)
             {
-                building = Instantiate(medium_buildings[UnityEngine.Random.Range(0, medium_buildings.Length)]) as GameObject;
+                building = Instantiate(medium_buildings[UnityEngine.Random.Range(0, medium_buildings.Length)]);
 
                 addingValue = UnityEngine.Random.Range(9, 13);
             }
             else if (difficultyTypeIndex == 2)
             {
-                building = Instantiate(hard_buildings[UnityEngine.Random.Range(0, hard_buildings.Length)]) as GameObject;
+                building = Instantiate(hard_buildings[UnityEngine.Random.Range(0, hard_buildings.Length)]);
 
                 addingValue = UnityEngine.Random.Range(7, 15);
             }
@@ -406,7 +406,7 @@ public class GameManager : MonoBehaviour
 
             if (powerUpNextBuilding <= 0)
             {
-                powerUp = Instantiate(powerUps[UnityEngine.Random.Range(0, powerUps.Length)]) as GameObject;
+                powerUp = Instantiate(powerUps[UnityEngine.Random.Range(0, powerUps.Length)]);
 
                 powerUp.transform.position = new Vector3(lastBuildingTransform.transform.position.x + addingValue, UnityEngine.Random.Range(-5, 5), 0.0f);
                 powerUp.transform.parent = cloneParent.transform;
@@ -417,7 +417,7 @@ public class GameManager : MonoBehaviour
 
             if (coinNextBuilding <= 0)
             {
-                coin = Instantiate(coins[UnityEngine.Random.Range(0, coins.Length)]) as GameObject;
+                coin = Instantiate(coins[UnityEngine.Random.Range(0, coins.Length)]);
 
                 coin.transform.position = new Vector3(lastBuildingTransform.transform.position.x + addingValue, UnityEngine.Random.Range(-4, 2), 0.0f);
                 coin.transform.parent = cloneParent.transform;
