@@ -602,7 +602,6 @@ public class UI_Manager : MonoBehaviour
             // targetType must be set before slider_checks and resetGamePlayUI, because both read
             // the target from it.
             GameManager.instance.targetType = levels[level - 1].GetComponent<Level_Manager>();
-            Target_Type obj = GameManager.instance.targetType.target;
 
             slider_checks();
 
@@ -883,7 +882,6 @@ public class UI_Manager : MonoBehaviour
 			GameManager.current_level += 1;
 
 		GameManager.instance.targetType = levels[GameManager.current_level - 1].GetComponent<Level_Manager>();
-        Target_Type obj = GameManager.instance.targetType.target;
         GameManager.instance.target_enable();
 
         resetGamePlayUI();
@@ -1691,8 +1689,7 @@ public class UI_Manager : MonoBehaviour
 
         if ((GameManager.instance.targetType.target == Target_Type.Time || GameManager.instance.targetType.target == Target_Type.Distance_Time || GameManager.instance.targetType.target == Target_Type.Distance_Time_Coin || GameManager.instance.targetType.target == Target_Type.Time_Coin))
         {
-            float val = instance.distance_slider.maxValue - time;
-            instance.distance_slider.value = val;
+            instance.distance_slider.value = instance.distance_slider.maxValue - time;
         }
     }
 
