@@ -245,21 +245,21 @@ public class GameManager : MonoBehaviour
         // and playerRect2 covers the left five sixths of its width.
         if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began && playerRect.Contains(Input.GetTouch(0).position) && isPlayerTouchable || Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began && playerRect2.Contains(Input.GetTouch(0).position) && isPlayerTouchable || Input.GetMouseButtonDown(0) && playerRect.Contains(Input.mousePosition) && isPlayerTouchable || Input.GetMouseButtonDown(0) && playerRect2.Contains(Input.mousePosition) && isPlayerTouchable)
         {
-            Vector3 dist;
+            Vector3 screenPoint;
             if (Input.touchCount > 0)
             {
-                dist = Input.GetTouch(0).position;
+                screenPoint = Input.GetTouch(0).position;
             }
             else
             {
-                dist = Input.mousePosition;
+                screenPoint = Input.mousePosition;
             }
 
             // The screen point gets a z depth equal to the gap between the rope end and the
             // camera, so ScreenToWorldPoint lands in the rope's plane.
-            dist.z = endingJoint.transform.position.z - MyCamera.transform.position.z;
+            screenPoint.z = endingJoint.transform.position.z - MyCamera.transform.position.z;
 
-            Vector3 v3 = lastcamera.ScreenToWorldPoint(dist);
+            Vector3 worldPoint = lastcamera.ScreenToWorldPoint(screenPoint);
 
 
             // The ray is built from the mouse position even on touch. The 3D Physics.Raycast only
@@ -289,7 +289,7 @@ public class GameManager : MonoBehaviour
                 {
                     if (hit.collider.gameObject.tag == "Building")
                     {
-                        endingJoint.transform.position = v3;
+                        endingJoint.transform.position = worldPoint;
                         RuntimeRope.instance.Create_Chain();
                         isTimerPlayable = true;
 
@@ -314,7 +314,7 @@ public class GameManager : MonoBehaviour
                     }
                     else if (hit.collider.gameObject.name == "Tutorial_1")
                     {
-                        endingJoint.transform.position = v3;
+                        endingJoint.transform.position = worldPoint;
                         RuntimeRope.instance.Create_Chain();
                         Sound_Manager.instance.play_createRope_sound();
 
@@ -325,7 +325,7 @@ public class GameManager : MonoBehaviour
                     else if (hit.collider.gameObject.name == "Tutorial_2")
                     {
                         Time.timeScale = 1;
-                        endingJoint.transform.position = v3;
+                        endingJoint.transform.position = worldPoint;
                         RuntimeRope.instance.Create_Chain();
                         Sound_Manager.instance.play_createRope_sound();
 
@@ -336,7 +336,7 @@ public class GameManager : MonoBehaviour
                     else if (hit.collider.gameObject.name == "Tutorial_3")
                     {
                         Time.timeScale = 1;
-                        endingJoint.transform.position = v3;
+                        endingJoint.transform.position = worldPoint;
                         RuntimeRope.instance.Create_Chain();
                         Sound_Manager.instance.play_createRope_sound();
 
