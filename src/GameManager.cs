@@ -141,8 +141,6 @@ public class GameManager : MonoBehaviour
 
         lastPlayerTransform = player.transform;
 
-        player = newplayers[UI_Manager.currentplayer];
-
         playerLeftShoulder = GameObject.Find("left_shoulder");
         gravityHandObject = GameObject.FindWithTag("PlayerHand");
         umbrella = gravityHandObject.transform.GetChild(0).gameObject;
@@ -579,9 +577,6 @@ public class GameManager : MonoBehaviour
             RuntimeRope.instance.Destroy_Chain();
         }
 
-        // The first assignment is overwritten at once by the next one; the marker ends up at
-        // first_building's position.
-        lastBuildingTransform.transform.position = new Vector3(startingPoint.x, -5, startingPoint.z);
         lastBuildingTransform.transform.position = first_building.transform.position;
 
         for (int i = 0; i < backGroundResetFunc.Length; i++)
