@@ -727,7 +727,7 @@ public class UI_Manager : MonoBehaviour
         helpingScript.is_tap_enabale = false;
         GameManager.isrewarded_check = false;
         istouch_enabled = false;
-        isPauseConsective2Time = 0;
+        pauseCount = 0;
         _ads_manager.Instance.hideBanner();
 		Analytics.CustomEvent("Restart", new Dictionary<string, object>
 		{
@@ -765,8 +765,8 @@ public class UI_Manager : MonoBehaviour
         GameManager.instance.resetPlayer();
 		Sound_Manager.instance.play_Button_sound();
 		GameManager.instance.getPlayerBody().GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.None;
-        isPauseConsective2Time = 0;
-        isFailConsective3Time = 0;
+        pauseCount = 0;
+        failCount = 0;
         GameManager.isrewarded_check = false;
         helpingScript.is_tap_enabale = false;
     }
@@ -792,7 +792,7 @@ public class UI_Manager : MonoBehaviour
 		Sound_Manager.instance.play_Button_sound();
 		resetGamePlayUI();
 		
-		isPauseConsective2Time = 0;
+		pauseCount = 0;
         
        _ads_manager.Instance.hideBanner();
 		Analytics.CustomEvent("Restart", new Dictionary<string, object>
@@ -818,8 +818,8 @@ public class UI_Manager : MonoBehaviour
 		loading_show(LoadingType.fail_menu);
 		GameManager.instance.resetPlayer();
 		Sound_Manager.instance.play_Button_sound();
-		isPauseConsective2Time = 0;
-		isFailConsective3Time = 0;
+		pauseCount = 0;
+		failCount = 0;
         GameManager.instance.isTouch_Disable(false);
         GameManager.isrewarded_check = false;
         helpingScript.is_tap_enabale = false;
@@ -846,8 +846,8 @@ public class UI_Manager : MonoBehaviour
 		GameManager.instance.resetPlayer();
 		Sound_Manager.instance.play_Button_sound();
 
-		isPauseConsective2Time = 0;
-		isFailConsective3Time = 0;
+		pauseCount = 0;
+		failCount = 0;
 
         GameManager.isrewarded_check = false;
         helpingScript.is_tap_enabale = false;
@@ -873,8 +873,8 @@ public class UI_Manager : MonoBehaviour
         
         GameManager.instance.resetPlayer();
         Sound_Manager.instance.play_Button_sound();
-        isPauseConsective2Time = 0;
-		isFailConsective3Time = 0;
+        pauseCount = 0;
+		failCount = 0;
 
 		// The level is advanced before targetType is read, so the target and the analytics below
 		// belong to the new level. The last level has none after it.
@@ -1102,8 +1102,8 @@ public class UI_Manager : MonoBehaviour
     }
     #endregion
 
-    int isPauseConsective2Time;
-    int isFailConsective3Time;
+    int pauseCount;
+    int failCount;
 
     #region [Rewarded Panel Methods]
 
@@ -1366,10 +1366,10 @@ public class UI_Manager : MonoBehaviour
 		_ads_manager.Instance._show_admob_smartBanner_according_deviceSize(GoogleMobileAds.Api.AdPosition.Top);
 		// The counter goes up inside the delayed call, not in pause_show, so a pause that is
 		// closed within 0.25 s still counts once the invoke fires.
-		isPauseConsective2Time++;
-		if(isPauseConsective2Time == 2)
+		pauseCount++;
+		if(pauseCount == 2)
 		{
-			isPauseConsective2Time = 0;
+			pauseCount = 0;
 			_ads_manager.Instance._level_pause_ads();
 		}
     }
@@ -1396,10 +1396,10 @@ public class UI_Manager : MonoBehaviour
         _ads_manager.Instance._show_admob_smartBanner_according_deviceSize(GoogleMobileAds.Api.AdPosition.Top);
         if (GameManager.current_level > 1)
         {
-            isFailConsective3Time++;
-            if (isFailConsective3Time == 3)
+            failCount++;
+            if (failCount == 3)
             {
-                isFailConsective3Time = 0;
+                failCount = 0;
                 _ads_manager.Instance._level_fail_ads();
             }
         }
@@ -1436,17 +1436,17 @@ public class UI_Manager : MonoBehaviour
 			rewarde_text.text = "Video Not Available";
 			// Any earlier polling coroutine is stopped first, so opening the panel again never
 			// leaves two loops writing the label.
-			if (tempIenum != null){
-				StopCoroutine (tempIenum);
-				tempIenum = null;
+			if (checkVideoRoutine != null){
+				StopCoroutine (checkVideoRoutine);
+				checkVideoRoutine = null;
 			}
-			tempIenum = checkVideo ();
-			StartCoroutine(tempIenum);
+			checkVideoRoutine = checkVideo ();
+			StartCoroutine(checkVideoRoutine);
 		}
 		
 		rewarded_panel.SetActive(true);
 	}
-	IEnumerator tempIenum;
+	IEnumerator checkVideoRoutine;
 	/// <summary>
 	/// Checks every 0.30 s and stops at the first video that is ready. It is also stopped from
 	/// rewarded_hide.
@@ -1471,9 +1471,9 @@ public class UI_Manager : MonoBehaviour
 	public void rewarded_hide()
 	{
 		rewarded_panel.SetActive(false);
-		if (tempIenum != null){
-			StopCoroutine (tempIenum);
-			tempIenum = null;
+		if (checkVideoRoutine != null){
+			StopCoroutine (checkVideoRoutine);
+			checkVideoRoutine = null;
 		}
 	}
 
