@@ -5,8 +5,8 @@ using UnityEngine;
 public class powerUps_trigger : MonoBehaviour
 {
     public SoundType soundType;
-    bool isRocketStart = false, isRockedEnd = false;
-    IEnumerator myIenum = null;
+    bool isRocketStart = false, isRocketEnd = false;
+    IEnumerator speedRoutine = null;
 
     /// <summary>
     /// Rocket speed ramps between 5 and 15 units per second.
@@ -19,7 +19,7 @@ public class powerUps_trigger : MonoBehaviour
         if (name == "Rocket")
         {
             isRocketStart = false;
-            isRockedEnd = false;
+            isRocketEnd = false;
             rocketSpeed = 5;
         }
     }
@@ -54,10 +54,10 @@ public class powerUps_trigger : MonoBehaviour
                 // running ramp is stopped first so only one changes rocketSpeed.
                 if (!isRocketStart)
                 {
-                    if (myIenum != null)
-                        StopCoroutine(myIenum);
-                    myIenum = startRocket();
-                    StartCoroutine(myIenum);
+                    if (speedRoutine != null)
+                        StopCoroutine(speedRoutine);
+                    speedRoutine = startRocket();
+                    StartCoroutine(speedRoutine);
 
                     isRocketStart = true;
                 }
@@ -76,14 +76,14 @@ public class powerUps_trigger : MonoBehaviour
             // seconds.
             if ((Power.instance.getRocketSlider().maxValue / 2) >= Power.instance.getRocketSlider().value)
             {
-                if (!isRockedEnd)
+                if (!isRocketEnd)
                 {
-                    if (myIenum != null)
-                        StopCoroutine(myIenum);
-                    myIenum = endRocket();
-                    StartCoroutine(myIenum);
+                    if (speedRoutine != null)
+                        StopCoroutine(speedRoutine);
+                    speedRoutine = endRocket();
+                    StartCoroutine(speedRoutine);
 
-                    isRockedEnd = true;
+                    isRocketEnd = true;
                 }
             }
 
@@ -91,13 +91,13 @@ public class powerUps_trigger : MonoBehaviour
             // Finishing the level ends the rocket at once and hides the rocket and player.
             if (UI_Manager.instance.complete_panel.activeSelf)
             {
-                if (myIenum != null)
-                    StopCoroutine(myIenum);
-                myIenum = null;
+                if (speedRoutine != null)
+                    StopCoroutine(speedRoutine);
+                speedRoutine = null;
 
 
                 isRocketStart = false;
-                isRockedEnd = false;
+                isRocketEnd = false;
                 Power.instance.setRocketDeactive();
                 GameManager.instance.rocket.SetActive(false);
                 GameManager.instance.getPlayerBody().SetActive(false);
@@ -125,7 +125,7 @@ public class powerUps_trigger : MonoBehaviour
         }
 
 
-        myIenum = null;
+        speedRoutine = null;
 
     }
 
@@ -145,8 +145,8 @@ public class powerUps_trigger : MonoBehaviour
 
         // Clearing both flags lets a later rocket pickup start the ramp again.
         isRocketStart = false;
-        isRockedEnd = false;
-        myIenum = null;
+        isRocketEnd = false;
+        speedRoutine = null;
     }
 
 
