@@ -57,10 +57,9 @@ public class background_trigger : MonoBehaviour {
 
                 if(!isRoadItemTrigger)
                 {
-                    GameObject go = null;
                     // Random.Range with int bounds excludes the upper bound, so any entry of
                     // roadItems may be picked.
-                    go = Instantiate(roadItems[Random.Range(0, roadItems.Length)]);
+                    GameObject go = Instantiate(roadItems[Random.Range(0, roadItems.Length)]);
                     // Subtracting a negative range pushes this item ahead of the new position:
                     // Random.Range(-18, -13) gives -18..-14, so the offset is +14..+18 units.
                     go.transform.position = new Vector3(transform.position.x + addNextPositionX - Random.Range(-18 , -13), -3, 0);
